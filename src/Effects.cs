@@ -66,3 +66,30 @@ public class ButtonEffect : MonoBehaviour {
 
 	}
 }
+public class DownArrowEffect : MonoBehaviour {
+	void Start () {
+		// Bobs the arrow down and back from where it was put, until iTween.Stop.
+		iTween.MoveTo(this.gameObject,iTween.Hash("y",transform.position.y-0.3f,
+			"loopType",iTween.LoopType.pingPong,
+			"speed",1f,
+			"easeType",iTween.EaseType.linear));
+	}
+}
+public class LeftArrowEffect : MonoBehaviour {
+	void Start () {
+		// Bobs the arrow left and back from where it was put, until iTween.Stop.
+		iTween.MoveTo(this.gameObject,iTween.Hash("x",transform.position.x-0.3f,
+			"loopType",iTween.LoopType.pingPong,
+			"speed",1f,
+			"easeType",iTween.EaseType.linear));
+	}
+}
+public class ScaleBtnEffect : MonoBehaviour {
+	void Start () {
+		// Pulses the whole scale back and forth, looping until its iTween is removed.
+		iTween.ScaleTo(this.gameObject,iTween.Hash("x",1.1f,"y",1.1f,
+			"loopType",iTween.LoopType.pingPong,
+			"speed",0.5f,
+			"easeType",iTween.EaseType.linear));
+	}
+}
