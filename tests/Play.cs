@@ -37,6 +37,7 @@ public abstract class Play
 	protected static Vector2 At(string name) => GameObject.Find(name).transform.position;
 	protected static float Alpha(GameObject g) => g.GetComponent<SpriteRenderer>().color.a;
 	protected static bool Sound(int n) => AudioScript.instance.sounds[n].isPlaying;
+	protected static int Count<T>(GameObject g) => g.components.OfType<T>().Count();
 	protected static bool Logged(string text) => Host.log.Any(l => l.Contains(text));
 
 	protected static void Near(float expected, float actual, float within = 0.02f) =>
