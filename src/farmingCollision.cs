@@ -94,9 +94,10 @@ public class farmingCollision : MonoBehaviour {
 				// Block ends at indices 4, 9, 14 ...; the index 4 block yields wheetCollection[0].
 				if(i%5==4)
 				{
-					for(int j=i-5; j<i; j++)
+					tempp = 0;
+					for(int j=i-4; j<=i; j++)
 					{
-						if(wheet.GetComponent<BoxCollider2D>() == null)
+						if(farmingController.obj.yellowWheet[j].GetComponent<BoxCollider2D>() == null)
 							{
 								tempp++;
 							}
