@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds by number; kept across scenes.
+/// Plays the game's sounds by number; each scene gives it its sounds.
 /// </summary>
 public class AudioScript : MonoBehaviour {
 
@@ -9,13 +9,7 @@ public class AudioScript : MonoBehaviour {
 	public AudioSource[] sounds;
 
 	void Awake () {
-		// The main menu builds it each time it loads; the first one stays.
-		if (instance != null) {
-			Destroy (gameObject);
-			return;
-		}
 		instance = this;
-		DontDestroyOnLoad (gameObject);
 	}
 
 	/// <summary>

@@ -34,8 +34,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).keep = true;
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject copy = Host.Clone((GameObject)(Object)original, position, rotation);
@@ -51,7 +49,7 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 		internal readonly List<Component> components = new List<Component>();
-		internal bool active = true, prefab, keep;
+		internal bool active = true, prefab;
 
 		public GameObject(string name)
 		{

@@ -105,6 +105,12 @@ public class DeliveryTests : Play
 		Assert.True(behind != null);
 		Host.Seconds(6);
 		Assert.True(behind == null);
+
+		StaticVariables.bgCounter = 9;
+		m.Restart();
+		Host.Frames(1);
+		Assert.Equal("Selection", Application.loadedLevelName);
+		Assert.Equal(0, StaticVariables.bgCounter);
 	}
 
 	[Fact]
@@ -133,5 +139,13 @@ public class DeliveryTests : Play
 		for (int i = 0; i < 5; i++) Steer(-1);
 		Assert.Equal(0, m.currentPoint);
 		Near(LaneX(0), Car.x);
+
+		m.Rate();
+		Assert.True(Logged("rate page"));
+		StaticVariables.isColllidedwithCar = true;
+		m.mainMenu();
+		Host.Frames(1);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.False(StaticVariables.isColllidedwithCar);
 	}
 }
