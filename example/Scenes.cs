@@ -234,7 +234,9 @@ public static class Scenes
 			Sprite("slot " + k, -5.81f, y, 1, 1, 1, slots, k == 0).tag = "rodCollider";
 		}
 		c.insects = Many(3, i => Sprite(i == 0 ? "verm" : "insect " + i, -2 + 2 * i, 0.5f));
-		GameObject pipe = Sprite("waterpipe", 16, 0.8f, 1, 1, 1, null, false);
+		// The pipe comes in to local x 9.98 as the rods do; under a parent at x -5 it lands at world
+		// x 4.98, inside the view (which ends at x 8.85), and leaves to local x 14.98, off screen.
+		GameObject pipe = Sprite("waterpipe", 16, 0.8f, 1, 1, 1, Obj("waterpipeHolder", -5, 0), false);
 		Obj("nozzle", 16, 1.3f, pipe);
 		pipe.AddComponent<farmingCollision>();
 		Sprite("water", 2, -1, 0, 4, 3, null, false);

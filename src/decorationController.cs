@@ -24,13 +24,11 @@ public class decorationController : MonoBehaviour {
 		AudioScript.instance.playMusic(-8);
 		GameObject.Find ("Hit").GetComponent<ParticleSystem> ().Play ();
 		DecorationObjects [val].SetActive (true);
-		info [val] = true;
-		// Picking the same item again counts again, so repeated picks can bring the next button
-		// early.
 		checkDecorObj (val);
+		info [val] = true;
 	}
 	public void checkDecorObj(int val){
-		if (info [val] == true) {
+		if (info [val] == false) {
 			DecortationNum -= 1;
 		}
 		if (DecortationNum <= 0) {

@@ -22,9 +22,11 @@ namespace UnityEngine.UI
 		public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0f, 1f); }
 	}
 
+	/// <summary>The list stays within its ends: the position is kept between 0 and 1.</summary>
 	public class ScrollRect : Behaviour
 	{
-		public float verticalNormalizedPosition;
+		float position;
+		public float verticalNormalizedPosition { get => position; set => position = Math.Clamp(value, 0f, 1f); }
 	}
 
 	public class Outline : Behaviour

@@ -94,6 +94,14 @@ public class CleaningTests : Play
 		Host.Frames(4);
 		c.buttonUp_up();
 		Near(0.15f, list.verticalNormalizedPosition, 0.001f);
+		c.buttonDown_down();
+		Host.Seconds(1);
+		c.buttonDown_up();
+		Assert.Equal(1, list.verticalNormalizedPosition);
+		c.buttonUp_down();
+		Host.Frames(1);
+		c.buttonUp_up();
+		Near(0.975f, list.verticalNormalizedPosition, 0.001f);
 	}
 
 	[Fact]

@@ -140,6 +140,8 @@ public class FarmingTests : Play
 		c.ButtonSelector(2);
 		Host.Seconds(1.1f);
 		GameObject water = GameObject.Find("water"), sack = GameObject.Find("sack");
+		Assert.InRange(At("waterpipe").x + 0.5f, 0, 8.85f);
+		Assert.InRange(At("Arrow").x, 0, 8.85f);
 		Drag(At("waterpipe"), At("water"), () => Alpha(water) >= 1);
 		Assert.Equal(0, StaticVariables.wayteringNumber);
 		Host.Seconds(1.1f);

@@ -50,6 +50,8 @@ public class LevelTests : Play
 		Assert.True(c.DecorationObjects[1].activeSelf);
 		Assert.True(GameObject.Find("Hit").GetComponent<ParticleSystem>().isPlaying);
 		c.ChooseItem(0);
+		c.ChooseItem(0);
+		Assert.True(c.DecorationObjects[0].activeSelf);
 		Assert.False(c.nextbutton.activeSelf);
 		c.ChooseItem(2);
 		Assert.True(c.nextbutton.activeSelf);
