@@ -38,6 +38,9 @@ public class DeliveryTests : Play
 	public void TheCarDeliversAtTwoParkingSpotsUntilTheSliderIsFull()
 	{
 		Open<carMovement>("Delivery");
+		// No traffic here (the test below plays it), so that the car reaches each spot's lane in time.
+		Object.Destroy(GameObject.Find("traffic"));
+		Named("trafic").ForEach(Object.Destroy);
 		PlayerPrefs.SetInt("unlock", 4);
 		Host.Frames(60);
 		Near(3, Car.y, 0.1f);
