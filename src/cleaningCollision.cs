@@ -582,10 +582,11 @@ public class cleaningCollision : MonoBehaviour
 		// would pull it back.
 		iTween.Stop(GameObject.Find("Arrow"));
 		// Either effect may be attached from an earlier hint. Removing both keeps at most one
-		// effect driving the arrow.
-		if (GameObject.Find("Arrow").GetComponent<DownArrowEffect>() != null)
+		// effect driving the arrow; Destroy is deferred, so every down effect added earlier in
+		// this step is removed too.
+		foreach (DownArrowEffect effect in GameObject.Find("Arrow").GetComponents<DownArrowEffect>())
 		{
-			UnityEngine.Object.Destroy(GameObject.Find("Arrow").GetComponent<DownArrowEffect>());
+			UnityEngine.Object.Destroy(effect);
 		}
 		if (GameObject.Find("Arrow").GetComponent<LeftArrowEffect>() != null)
 		{

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -79,6 +80,8 @@ namespace UnityEngine
 				if (c is T t) return t;
 			return null;
 		}
+
+		public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
 
 		public T AddComponent<T>() where T : Component, new()
 		{
