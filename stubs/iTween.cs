@@ -2,7 +2,6 @@
 // component on the object it moves, scales or rotates over game time; keys match whatever their case.
 using System;
 using System.Collections;
-using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -34,7 +33,7 @@ public class iTween : MonoBehaviour
 
 	public static void Stop(GameObject target)
 	{
-		foreach (iTween t in target.components.OfType<iTween>().ToArray())
+		foreach (iTween t in target.GetComponents<iTween>())
 			Destroy(t);
 	}
 
