@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
@@ -11,10 +10,6 @@ using UnityEngine.UI;
 /// </summary>
 public class cleaningCollision : MonoBehaviour
 {
-	public cleaningCollision()
-	{
-	}
-
 	private void Start()
 	{
 	}
@@ -31,7 +26,7 @@ public class cleaningCollision : MonoBehaviour
 	{
 		// Each physics contact step lowers every dust sprite's alpha by 0.003. Starting from 1, a
 		// sprite reaches zero after about 334 steps of contact.
-		if (base.gameObject.name == "brush" && other.name == "bodyCollider")
+		if (gameObject.name == "brush" && other.name == "bodyCollider")
 		{
 			AudioScript.instance.playMusic(2);
 			for (int i = 0; i < cleaningController.obj.dust.Length; i++)
@@ -49,12 +44,12 @@ public class cleaningCollision : MonoBehaviour
 					GameObject.Find("DustStorm").GetComponent<ParticleSystem>().Stop();
 					// Removing the drag script and the collider stops further dragging and trigger
 					// callbacks. The tool then tweens back to its slot.
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
 					// The next tool button is unlocked only when the return tween completes, not
 					// the moment the dirt is gone.
-					ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
+					gameObject.transform.DOMove(new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
                         StaticVariables.buttonRectNumber = 2;
                         // buttonRectNumber indexes ScrollButtons, so ScrollButtons needs at least
                         // six entries, since index 5 is used later.
@@ -67,14 +62,14 @@ public class cleaningCollision : MonoBehaviour
 		}
 		// Shower on the face comes first. When it finishes, it enables the body collider and
 		// disables the face one, so the next contact is routed to the body branch.
-		if (base.gameObject.name == "shower" && other.name == "faceCollider")
+		if (gameObject.name == "shower" && other.name == "faceCollider")
 		{
 			AudioScript.instance.playMusic(14);
-			for (int j = 0; j < cleaningController.obj.mud.Length; j++)
+			for (int i = 0; i < cleaningController.obj.mud.Length; i++)
 			{
 				GameObject.Find("waterp").GetComponent<ParticleSystem>().Play();
-				cleaningController.obj.mud[j].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mud[j].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.mud[j].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.mud[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mud[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.mud[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
@@ -89,29 +84,29 @@ public class cleaningCollision : MonoBehaviour
 		// Finishing the body rinse renames this object to "showerbubbles" in the tween callback.
 		// From then on the shower matches only the bubble-rinsing branches below, not these mud
 		// branches.
-		if (base.gameObject.name == "shower" && other.name == "bodyCollider")
+		if (gameObject.name == "shower" && other.name == "bodyCollider")
 		{
 			AudioScript.instance.playMusic(14);
-			for (int k = 0; k < cleaningController.obj.mudBody.Length; k++)
+			for (int i = 0; i < cleaningController.obj.mudBody.Length; i++)
 			{
 				GameObject.Find("waterp").GetComponent<ParticleSystem>().Play();
-				cleaningController.obj.mudBody[k].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mudBody[k].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.mudBody[k].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.mudBody[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mudBody[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.mudBody[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					AudioScript.instance.playMusic(-14);
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
-					ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-12.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					gameObject.transform.DOMove(new Vector3(-12.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
                         StaticVariables.buttonRectNumber = 1;
 						cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
                         // The rename is what switches the shower into its second role. Branches
                         // are chosen by name on every trigger call.
-                        base.gameObject.name = "showerbubbles";
+                        gameObject.name = "showerbubbles";
                         // Clears the 360 degree spin so the tool sits upright when it is reused.
-                        base.gameObject.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+                        gameObject.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
                         GameObject.Find("bodyCollider").GetComponent<BoxCollider2D>().enabled = true;
                     }
 					);
@@ -119,24 +114,24 @@ public class cleaningCollision : MonoBehaviour
 			}
 		}
 		// The mirror has no fade step. One touch hides the tool and activates the miniGame object.
-		if (base.gameObject.name == "mirror" && other.name == "bodyCollider")
+		if (gameObject.name == "mirror" && other.name == "bodyCollider")
 		{
-			UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-			UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
+			Destroy(gameObject.GetComponent<cleaningDrag>());
+			Destroy(gameObject.GetComponent<BoxCollider2D>());
 			cleaningController.obj.miniGame.SetActive(true);
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 			GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 		}
 		// Shampoo snaps to a fixed spot, tilts 45 degrees over 1 second, and only then starts
 		// particles and the drop coroutine.
-		if (base.gameObject.name == "shampo" && other.name == "bodyCollider")
+		if (gameObject.name == "shampo" && other.name == "bodyCollider")
 		{
-			UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-			UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-			base.gameObject.transform.position = new Vector3(-0.17f, -1f, 0f);
+			Destroy(gameObject.GetComponent<cleaningDrag>());
+			Destroy(gameObject.GetComponent<BoxCollider2D>());
+			gameObject.transform.position = new Vector3(-0.17f, -1f, 0f);
 			// The rotation is added in world axes, so the tilt is relative to whatever angle the
 			// bottle already has.
-			base.gameObject.transform.DORotate(new Vector3(0f, 0f, -45f), 1f, RotateMode.WorldAxisAdd).OnComplete(() => {
+			gameObject.transform.DORotate(new Vector3(0f, 0f, -45f), 1f, RotateMode.WorldAxisAdd).OnComplete(() => {
 				GameObject.Find("shampoop").GetComponent<ParticleSystem>().Play();
 				AudioScript.instance.playMusic(10);
                 StartCoroutine(wiatForDropToShow());
@@ -144,12 +139,12 @@ public class cleaningCollision : MonoBehaviour
             }
 			);
 		}
-		if (base.gameObject.name == "oil" && other.name == "bodyCollider")
+		if (gameObject.name == "oil" && other.name == "bodyCollider")
 		{
-			UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-			UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-			base.gameObject.transform.position = new Vector3(-0.17f, -1f, 0f);
-			base.gameObject.transform.DORotate(new Vector3(0f, 0f, -45f), 1f, RotateMode.WorldAxisAdd).OnComplete(() => {
+			Destroy(gameObject.GetComponent<cleaningDrag>());
+			Destroy(gameObject.GetComponent<BoxCollider2D>());
+			gameObject.transform.position = new Vector3(-0.17f, -1f, 0f);
+			gameObject.transform.DORotate(new Vector3(0f, 0f, -45f), 1f, RotateMode.WorldAxisAdd).OnComplete(() => {
 				GameObject.Find("oilp").GetComponent<ParticleSystem>().Play();
 				AudioScript.instance.playMusic(10);
                 StartCoroutine(wiatForOilDropToShow());
@@ -160,15 +155,15 @@ public class cleaningCollision : MonoBehaviour
 		// The sponge raises bubble alpha by 0.003 per bubble while lowering shampoo drops by 0.01.
 		// The drop loop is nested inside the bubble loop, so with 3 bubbles each drop loses 0.03
 		// per contact step.
-		if (base.gameObject.name == "spong" && other.name == "bodyCollider")
+		if (gameObject.name == "spong" && other.name == "bodyCollider")
 		{
 			AudioScript.instance.playMusic(2);
-			for (int l = 0; l < cleaningController.obj.bubbles.Length; l++)
+			for (int i = 0; i < cleaningController.obj.bubbles.Length; i++)
 			{
-				cleaningController.obj.bubbles[l].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[l].GetComponent<SpriteRenderer>().color.a + 0.003f);
-				for (int m = 0; m < cleaningController.obj.drop.Length; m++)
+				cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color.a + 0.003f);
+				for (int j = 0; j < cleaningController.obj.drop.Length; j++)
 				{
-					cleaningController.obj.drop[m].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.drop[m].GetComponent<SpriteRenderer>().color.a - 0.01f);
+					cleaningController.obj.drop[j].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.drop[j].GetComponent<SpriteRenderer>().color.a - 0.01f);
 				}
 				// Completion looks only at bubbles[0]. The array must be non-empty, and the other
 				// bubbles are assumed to fade in at the same rate.
@@ -184,24 +179,24 @@ public class cleaningCollision : MonoBehaviour
 				}
 			}
 		}
-		if (base.gameObject.name == "spong" && other.name == "faceCollider")
+		if (gameObject.name == "spong" && other.name == "faceCollider")
 		{
 			AudioScript.instance.playMusic(2);
-			for (int n = 0; n < cleaningController.obj.faceBubbles.Length; n++)
+			for (int i = 0; i < cleaningController.obj.faceBubbles.Length; i++)
 			{
-				cleaningController.obj.faceBubbles[n].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.faceBubbles[n].GetComponent<SpriteRenderer>().color.a + 0.003f);
-				for (int o = 0; o < cleaningController.obj.dropFace.Length; o++)
+				cleaningController.obj.faceBubbles[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.faceBubbles[i].GetComponent<SpriteRenderer>().color.a + 0.003f);
+				for (int j = 0; j < cleaningController.obj.dropFace.Length; j++)
 				{
-					cleaningController.obj.dropFace[o].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dropFace[o].GetComponent<SpriteRenderer>().color.a - 0.01f);
+					cleaningController.obj.dropFace[j].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dropFace[j].GetComponent<SpriteRenderer>().color.a - 0.01f);
 				}
 				if (cleaningController.obj.faceBubbles[0].GetComponent<SpriteRenderer>().color.a >= 1f)
 				{
 					AudioScript.instance.playMusic(-2);
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
-					TweenSettingsExtensions.OnComplete<Tweener>(ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-7.83f, -0.48f, 0f), 1f, false), () => {
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					gameObject.transform.DOMove(new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
                         StaticVariables.buttonRectNumber = 2;
                         cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
                         GameObject.Find("faceCollider").GetComponent<BoxCollider2D>().enabled = false;
@@ -212,14 +207,14 @@ public class cleaningCollision : MonoBehaviour
 			}
 		}
 		// Rinses the bubbles off the body, then sends the player to the face.
-		if (base.gameObject.name == "showerbubbles" && other.name == "bodyCollider")
+		if (gameObject.name == "showerbubbles" && other.name == "bodyCollider")
 		{
 			AudioScript.instance.playMusic(14);
-			for (int p = 0; p < cleaningController.obj.bubbles.Length; p++)
+			for (int i = 0; i < cleaningController.obj.bubbles.Length; i++)
 			{
 				GameObject.Find("waterp").GetComponent<ParticleSystem>().Play();
-				cleaningController.obj.bubbles[p].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[p].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.bubbles[p].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
@@ -229,23 +224,23 @@ public class cleaningCollision : MonoBehaviour
 				}
 			}
 		}
-		if (base.gameObject.name == "showerbubbles" && other.name == "faceCollider")
+		if (gameObject.name == "showerbubbles" && other.name == "faceCollider")
 		{
 			AudioScript.instance.playMusic(14);
-			for (int q = 0; q < cleaningController.obj.faceBubbles.Length; q++)
+			for (int i = 0; i < cleaningController.obj.faceBubbles.Length; i++)
 			{
 				GameObject.Find("waterp").GetComponent<ParticleSystem>().Play();
-				cleaningController.obj.faceBubbles[q].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.faceBubbles[q].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.faceBubbles[q].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.faceBubbles[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.faceBubbles[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.faceBubbles[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
 					// The last rinse unlocks button 4 and re-enables the body collider for the
 					// following tool.
-					TweenSettingsExtensions.OnComplete<Tweener>(ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-10.83f, -0.48f, 0f), 1f, false), () => {
+					gameObject.transform.DOMove(new Vector3(-10.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
                         StaticVariables.buttonRectNumber = 4;
                         cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
                         GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
@@ -267,14 +262,14 @@ public class cleaningCollision : MonoBehaviour
 	{
 		yield return new WaitForSeconds(2f);
 		GameObject.Find("oilp").GetComponent<ParticleSystem>().Stop();
-		for (int a = 0; a < cleaningController.obj.stars.Length; a++)
+		for (int i = 0; i < cleaningController.obj.stars.Length; i++)
 		{
-			cleaningController.obj.stars[a].SetActive(true);
+			cleaningController.obj.stars[i].SetActive(true);
 		}
 		AudioScript.instance.playMusic(-10);
 		// The move is not waited on. The 3 second wait below covers its 1 second duration and the
 		// face pour that follows.
-		base.gameObject.transform.DOMove(new Vector3(-1.59f, 1.22f, 0f), 1f, false).OnComplete(() => {
+		gameObject.transform.DOMove(new Vector3(-1.59f, 1.22f, 0f), 1f, false).OnComplete(() => {
 			GameObject.Find("oilp").GetComponent<ParticleSystem>().Play();
 			AudioScript.instance.playMusic(10);
 		}
@@ -282,16 +277,16 @@ public class cleaningCollision : MonoBehaviour
 		yield return new WaitForSeconds(3f);
 		GameObject.Find("oilp").GetComponent<ParticleSystem>().Stop();
 		AudioScript.instance.playMusic(-10);
-		for (int b = 0; b < cleaningController.obj.starsFace.Length; b++)
+		for (int i = 0; i < cleaningController.obj.starsFace.Length; i++)
 		{
-			cleaningController.obj.starsFace[b].SetActive(true);
+			cleaningController.obj.starsFace[i].SetActive(true);
 		}
 		AudioScript.instance.playMusic(8);
 		GameObject.Find("Hit").GetComponent<ParticleSystem>().Play();
-		base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+		gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
 		// After the return tween, the scroll controls are hidden and the next button is shown,
 		// which ends this minigame.
-		TweenSettingsExtensions.OnComplete<Tweener>(ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-7.83f, -0.48f, 0f), 1f, false), () => {
+		gameObject.transform.DOMove(new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
             cleaningController.obj.Upbtn.SetActive(false);
             cleaningController.obj.Downbtn.SetActive(false);
             cleaningController.obj.scrollObj.SetActive(false);
@@ -318,7 +313,7 @@ public class cleaningCollision : MonoBehaviour
 		}
 		GameObject.Find("shampoop").GetComponent<ParticleSystem>().Stop();
 		AudioScript.instance.playMusic(-10);
-		base.gameObject.transform.DOMove(new Vector3(-1.59f, 1.22f, 0f), 1f, false);
+		gameObject.transform.DOMove(new Vector3(-1.59f, 1.22f, 0f), 1f, false);
 		// This wait matches the 1 second DOMove above, so the face pour starts after the bottle
 		// arrives.
 		yield return new WaitForSeconds(1f);
@@ -327,9 +322,9 @@ public class cleaningCollision : MonoBehaviour
 		// The same fade-in is repeated for the face drops, which the sponge later wipes away.
 		while (cleaningController.obj.dropFace[0].GetComponent<SpriteRenderer>().color.a <= 0.5f)
 		{
-			for (int j = 0; j < cleaningController.obj.dropFace.Length; j++)
+			for (int i = 0; i < cleaningController.obj.dropFace.Length; i++)
 			{
-				cleaningController.obj.dropFace[j].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dropFace[j].GetComponent<SpriteRenderer>().color.a + 0.01f);
+				cleaningController.obj.dropFace[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dropFace[i].GetComponent<SpriteRenderer>().color.a + 0.01f);
 			}
 			yield return new WaitForSeconds(0.05f);
 		}
@@ -337,8 +332,8 @@ public class cleaningCollision : MonoBehaviour
 		AudioScript.instance.playMusic(-10);
 		AudioScript.instance.playMusic(8);
 		GameObject.Find("Hit").GetComponent<ParticleSystem>().Play();
-		base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
-		TweenSettingsExtensions.OnComplete<Tweener>(ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-7.83f, -0.48f, 0f), 1f, false), () => {
+		gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+		gameObject.transform.DOMove(new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
             StaticVariables.buttonRectNumber = 5;
             cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
             // An ad is requested only after the shampoo step finishes and the sponge button is
@@ -354,19 +349,19 @@ public class cleaningCollision : MonoBehaviour
     /// </summary>
     private void OnTriggerStay2D(Collider2D other)
 	{
-		if (base.gameObject.name == "brush" && other.name == "bodyCollider")
+		if (gameObject.name == "brush" && other.name == "bodyCollider")
 		{
-			for (int a = 0; a < cleaningController.obj.dust.Length; a++)
+			for (int i = 0; i < cleaningController.obj.dust.Length; i++)
 			{
-				cleaningController.obj.dust[a].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dust[a].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.dust[a].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.dust[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dust[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.dust[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("DustStorm").GetComponent<ParticleSystem>().Stop();
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
-					ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					gameObject.transform.DOMove(new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
 						StaticVariables.buttonRectNumber = 2;
 						cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
 						GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
@@ -379,13 +374,13 @@ public class cleaningCollision : MonoBehaviour
 				}
 			}
 		}
-		if (base.gameObject.name == "shower" && other.name == "faceCollider")
+		if (gameObject.name == "shower" && other.name == "faceCollider")
 		{
-			for (int b = 0; b < cleaningController.obj.mud.Length; b++)
+			for (int i = 0; i < cleaningController.obj.mud.Length; i++)
 			{
 				GameObject.Find("waterp").GetComponent<ParticleSystem>().Play();
-				cleaningController.obj.mud[b].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mud[b].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.mud[b].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.mud[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mud[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.mud[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
@@ -400,23 +395,23 @@ public class cleaningCollision : MonoBehaviour
 		}
 		// Shower body stage. Same rule as the enter handler: it finishes by renaming the tool to
 		// "showerbubbles" when the return tween completes.
-		if (base.gameObject.name == "shower" && other.name == "bodyCollider")
+		if (gameObject.name == "shower" && other.name == "bodyCollider")
 		{
-			for (int c = 0; c < cleaningController.obj.mudBody.Length; c++)
+			for (int i = 0; i < cleaningController.obj.mudBody.Length; i++)
 			{
 				GameObject.Find("waterp").GetComponent<ParticleSystem>().Play();
-				cleaningController.obj.mudBody[c].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mudBody[c].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.mudBody[c].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.mudBody[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.mudBody[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.mudBody[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
-					ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-12.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					gameObject.transform.DOMove(new Vector3(-12.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
 						StaticVariables.buttonRectNumber = 1;
 						cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
-						base.gameObject.name = "showerbubbles";
-						base.gameObject.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+						gameObject.name = "showerbubbles";
+						gameObject.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
 						GameObject.Find("bodyCollider").GetComponent<BoxCollider2D>().enabled = true;
 						// waterp and the looping sound are stopped here too, since the contact
 						// that would trigger OnTriggerExit2D is gone once the collider is
@@ -431,14 +426,14 @@ public class cleaningCollision : MonoBehaviour
 			}
 		}
 		// Sponge body stage, as in the enter handler, checked every contact step.
-		if (base.gameObject.name == "spong" && other.name == "bodyCollider")
+		if (gameObject.name == "spong" && other.name == "bodyCollider")
 		{
-			for (int d = 0; d < cleaningController.obj.bubbles.Length; d++)
+			for (int i = 0; i < cleaningController.obj.bubbles.Length; i++)
 			{
-				cleaningController.obj.bubbles[d].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[d].GetComponent<SpriteRenderer>().color.a + 0.003f);
-				for (int e = 0; e < cleaningController.obj.drop.Length; e++)
+				cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color.a + 0.003f);
+				for (int j = 0; j < cleaningController.obj.drop.Length; j++)
 				{
-					cleaningController.obj.drop[e].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.drop[e].GetComponent<SpriteRenderer>().color.a - 0.01f);
+					cleaningController.obj.drop[j].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.drop[j].GetComponent<SpriteRenderer>().color.a - 0.01f);
 				}
 				if (cleaningController.obj.bubbles[0].GetComponent<SpriteRenderer>().color.a >= 1f)
 				{
@@ -452,23 +447,23 @@ public class cleaningCollision : MonoBehaviour
 				}
 			}
 		}
-		if (base.gameObject.name == "spong" && other.name == "faceCollider")
+		if (gameObject.name == "spong" && other.name == "faceCollider")
 		{
-			for (int f = 0; f < cleaningController.obj.faceBubbles.Length; f++)
+			for (int i = 0; i < cleaningController.obj.faceBubbles.Length; i++)
 			{
-				cleaningController.obj.faceBubbles[f].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.faceBubbles[f].GetComponent<SpriteRenderer>().color.a + 0.003f);
-				for (int g = 0; g < cleaningController.obj.dropFace.Length; g++)
+				cleaningController.obj.faceBubbles[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.faceBubbles[i].GetComponent<SpriteRenderer>().color.a + 0.003f);
+				for (int j = 0; j < cleaningController.obj.dropFace.Length; j++)
 				{
-					cleaningController.obj.dropFace[g].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dropFace[g].GetComponent<SpriteRenderer>().color.a - 0.01f);
+					cleaningController.obj.dropFace[j].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.dropFace[j].GetComponent<SpriteRenderer>().color.a - 0.01f);
 				}
 				if (cleaningController.obj.faceBubbles[0].GetComponent<SpriteRenderer>().color.a >= 1f)
 				{
 					AudioScript.instance.playMusic(-2);
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
-					TweenSettingsExtensions.OnComplete<Tweener>(ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-7.83f, -0.48f, 0f), 1f, false), () => {
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					gameObject.transform.DOMove(new Vector3(-7.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
 						StaticVariables.buttonRectNumber = 2;
 						cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
 						GameObject.Find("faceCollider").GetComponent<BoxCollider2D>().enabled = false;
@@ -481,13 +476,13 @@ public class cleaningCollision : MonoBehaviour
 			}
 		}
 		// Also sets waterBubbleNumber to 1, which the enter handler does not do.
-		if (base.gameObject.name == "showerbubbles" && other.name == "bodyCollider")
+		if (gameObject.name == "showerbubbles" && other.name == "bodyCollider")
 		{
-			for (int h = 0; h < cleaningController.obj.bubbles.Length; h++)
+			for (int i = 0; i < cleaningController.obj.bubbles.Length; i++)
 			{
 				GameObject.Find("waterp").GetComponent<ParticleSystem>().Play();
-				cleaningController.obj.bubbles[h].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[h].GetComponent<SpriteRenderer>().color.a - 0.003f);
-				if (cleaningController.obj.bubbles[h].GetComponent<SpriteRenderer>().color.a <= 0f)
+				cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color.a - 0.003f);
+				if (cleaningController.obj.bubbles[i].GetComponent<SpriteRenderer>().color.a <= 0f)
 				{
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
@@ -500,7 +495,7 @@ public class cleaningCollision : MonoBehaviour
 				}
 			}
 		}
-		if (base.gameObject.name == "showerbubbles" && other.name == "faceCollider")
+		if (gameObject.name == "showerbubbles" && other.name == "faceCollider")
 		{
 			for (int i = 0; i < cleaningController.obj.faceBubbles.Length; i++)
 			{
@@ -511,10 +506,10 @@ public class cleaningCollision : MonoBehaviour
 					GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 					GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
 					AudioScript.instance.playMusic(-14);
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<cleaningDrag>());
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<BoxCollider2D>());
-					base.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
-					ShortcutExtensions.DOMove(base.gameObject.transform, new Vector3(-10.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
+					Destroy(gameObject.GetComponent<cleaningDrag>());
+					Destroy(gameObject.GetComponent<BoxCollider2D>());
+					gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 1f, RotateMode.WorldAxisAdd);
+					gameObject.transform.DOMove(new Vector3(-10.83f, -0.48f, 0f), 1f, false).OnComplete(() => {
 						StaticVariables.buttonRectNumber = 4;
 						cleaningController.obj.ScrollButtons[StaticVariables.buttonRectNumber].GetComponent<Animator>().enabled = true;
 						GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
@@ -536,36 +531,36 @@ public class cleaningCollision : MonoBehaviour
 	/// </summary>
 	private void OnTriggerExit2D(Collider2D other)
 	{
-		if (base.gameObject.name == "brush" && other.name == "bodyCollider")
+		if (gameObject.name == "brush" && other.name == "bodyCollider")
 		{
 			GameObject.Find("DustStorm").GetComponent<ParticleSystem>().Stop();
 			AudioScript.instance.playMusic(-2);
 		}
-		if (base.gameObject.name == "shower" && other.name == "faceCollider")
+		if (gameObject.name == "shower" && other.name == "faceCollider")
 		{
 			GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
 			AudioScript.instance.playMusic(-14);
 		}
-		if (base.gameObject.name == "shower" && other.name == "bodyCollider")
+		if (gameObject.name == "shower" && other.name == "bodyCollider")
 		{
 			GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
 			AudioScript.instance.playMusic(-14);
 		}
-		if (base.gameObject.name == "showerbubbles" && other.name == "bodyCollider")
+		if (gameObject.name == "showerbubbles" && other.name == "bodyCollider")
 		{
 			GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
 			AudioScript.instance.playMusic(-14);
 		}
-		if (base.gameObject.name == "showerbubbles" && other.name == "faceCollider")
+		if (gameObject.name == "showerbubbles" && other.name == "faceCollider")
 		{
 			GameObject.Find("waterp").GetComponent<ParticleSystem>().Stop();
 			AudioScript.instance.playMusic(-14);
 		}
-		if (base.gameObject.name == "spong" && other.name == "faceCollider")
+		if (gameObject.name == "spong" && other.name == "faceCollider")
 		{
 			AudioScript.instance.playMusic(-2);
 		}
-		if (base.gameObject.name == "spong" && other.name == "bodyCollider")
+		if (gameObject.name == "spong" && other.name == "bodyCollider")
 		{
 			AudioScript.instance.playMusic(-2);
 		}
@@ -586,11 +581,11 @@ public class cleaningCollision : MonoBehaviour
 		// this step is removed too.
 		foreach (DownArrowEffect effect in GameObject.Find("Arrow").GetComponents<DownArrowEffect>())
 		{
-			UnityEngine.Object.Destroy(effect);
+			Destroy(effect);
 		}
 		if (GameObject.Find("Arrow").GetComponent<LeftArrowEffect>() != null)
 		{
-			UnityEngine.Object.Destroy(GameObject.Find("Arrow").GetComponent<LeftArrowEffect>());
+			Destroy(GameObject.Find("Arrow").GetComponent<LeftArrowEffect>());
 		}
 		GameObject.Find("Arrow").transform.position = new Vector2(pX, pY);
 		// The new effect is added after the position is set, so it starts from the new spot.
