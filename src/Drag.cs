@@ -181,7 +181,7 @@ public class Drag : MonoBehaviour
         {
             Destroy(GameObject.Find("Arrow").GetComponent<LeftArrowEffect>());
         }
-        GameObject.Find("Arrow").transform.position = (Vector2)new Vector2(pX, pY);
+        GameObject.Find("Arrow").transform.position = new Vector2(pX, pY);
         GameObject.Find("Arrow").AddComponent<DownArrowEffect>();
 
         GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1);

@@ -63,7 +63,7 @@ public class cleaningController : MonoBehaviour {
 				// The oil tool also sends its third child off in a two-second spin to x -17.83.
 				if (taskObject [val].name == "oil") {
 					taskObject [val].transform.GetChild (2).transform.DORotate (new Vector3 (0f, 0f, 360f), 2f, RotateMode.WorldAxisAdd);
-					taskObject [val].transform.GetChild (2).transform.DOMove (new Vector3 (-17.83f, -0.48f, 0f), 02f);
+					taskObject [val].transform.GetChild (2).transform.DOMove (new Vector3 (-17.83f, -0.48f, 0f), 2f);
 				}
 			});
 		}
