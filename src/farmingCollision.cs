@@ -6,7 +6,7 @@ using DG.Tweening;
 /// by this object's own tag or name plus the other collider's tag or name.
 /// </summary>
 public class farmingCollision : MonoBehaviour {
-	int temp;
+	int fillNumber;
 	public bool pipeCollision,cutterCollision;
 
 	// Use this for initialization
@@ -85,44 +85,43 @@ public class farmingCollision : MonoBehaviour {
 			Destroy(other.GetComponent<BoxCollider2D>());
 			AudioScript.instance.playMusic(9);
 
-			// tempp counts, per block of five yellow wheat, how many lost their collider; five
+			// cutStalks counts, per block of five yellow wheat, how many lost their collider; five
 			// shows that block's collected bundle wheetCollection[i/5].
-			int tempp = 0;
+			int cutStalks = 0;
 			for(int i=0; i<farmingController.obj.yellowWheet.Count; i++)
 			{
-				GameObject wheet = farmingController.obj.yellowWheet[i];
 				// Block ends at indices 4, 9, 14 ...; the index 4 block yields wheetCollection[0].
 				if(i%5==4)
 				{
-					tempp = 0;
+					cutStalks = 0;
 					for(int j=i-4; j<=i; j++)
 					{
 						if(farmingController.obj.yellowWheet[j].GetComponent<BoxCollider2D>() == null)
 							{
-								tempp++;
+								cutStalks++;
 							}
 
 					}
-					if(tempp == 5)
+					if(cutStalks == 5)
 					{
 						farmingController.obj.wheetCollection[i/5].SetActive(true);
-						tempp = 0;
+						cutStalks = 0;
 					}
 				}
 			}
 
 			// Hidden renderers mark cut wheat; when every one is hidden the harvest is complete.
-			int wheetColliderNull = 0;
+			int cutWheet = 0;
 			for(int i=0; i<farmingController.obj.yellowWheet.Count;i++)
 			{
 				GameObject wheet = farmingController.obj.yellowWheet[i];
 				if(wheet.GetComponent<SpriteRenderer>().enabled == false)
 				{
-					wheetColliderNull++;
+					cutWheet++;
 				}
 
 			}
-			if(farmingController.obj.yellowWheet.Count==wheetColliderNull)
+			if(farmingController.obj.yellowWheet.Count==cutWheet)
 			{
 
 				GameObject.Find("Arrow").GetComponent<SpriteRenderer>().color = new Color(1,1,1,0);
@@ -189,9 +188,9 @@ public class farmingCollision : MonoBehaviour {
 				// number 0.
 				iTween.MoveTo(GameObject.Find("waterpipe"),iTween.Hash("x",14.98f,"y",-2.35f,"time",1.0f,"Islocal",true,"easetype",iTween.EaseType.easeOutCirc,"oncomplete","SakeComeIn","oncompleteTarget",this.gameObject));
 
-				// temp counts completed fills; night starts on the second one.
-				temp++;
-				if(temp==2){
+				// fillNumber counts completed fills; night starts on the second one.
+				fillNumber++;
+				if(fillNumber==2){
 					farmingController.obj.moveSunOutAndNight();
 				}
 

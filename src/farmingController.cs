@@ -26,7 +26,7 @@ public class farmingController : MonoBehaviour {
 	/// <summary>
 	/// Index of the next rod child to receive Drag; advanced once per rod arrival.
 	/// </summary>
-	int i=0;
+	int rodNumber=0;
 	public int counter=0;
 	[HideInInspector]
 	public float PositionForRod = -2.19f;
@@ -185,9 +185,9 @@ public class farmingController : MonoBehaviour {
 		if(childrensForRods>=counter)
 		{
 
-			// Uses field i, not counter; i is only advanced when the tween completes in
+			// Uses rodNumber, not counter; rodNumber is only advanced when the tween completes in
 			// EnableRodComponents.
-			iTween.MoveTo(GameObject.Find("sprayRods").transform.GetChild(i).gameObject,iTween.Hash("x",11.15f,"y",PositionForRod,"time",1.0f,"Islocal",true,"easetype",iTween.EaseType.easeOutCirc,"oncomplete","EnableRodComponents","oncompleteTarget",this.gameObject));
+			iTween.MoveTo(GameObject.Find("sprayRods").transform.GetChild(rodNumber).gameObject,iTween.Hash("x",11.15f,"y",PositionForRod,"time",1.0f,"Islocal",true,"easetype",iTween.EaseType.easeOutCirc,"oncomplete","EnableRodComponents","oncompleteTarget",this.gameObject));
 			PositionForRod+=1.4f;
 		}
 		else
@@ -205,7 +205,6 @@ public class farmingController : MonoBehaviour {
 	/// </summary>
 	public void RodComeOut()
 	{
-		int childrensForRods = GameObject.Find("sprayRods").transform.childCount;
 		counter--;
 		print(rodColliderNumber);
 		if(counter>=0)
@@ -228,8 +227,8 @@ public class farmingController : MonoBehaviour {
 
 	public void EnableRodComponents()
 	{
-		GameObject.Find("sprayRods").transform.GetChild(i).gameObject.AddComponent<Drag>();
-		i=i+1;
+		GameObject.Find("sprayRods").transform.GetChild(rodNumber).gameObject.AddComponent<Drag>();
+		rodNumber=rodNumber+1;
 	}
 
 	public void RodCollidersList()
