@@ -58,13 +58,13 @@ public class feedingController : MonoBehaviour {
 	{
 		// Loops until it draws an unused value, so a fifth call with all four values taken would
 		// never return.
-		int index = UnityEngine.Random.Range(0, 4); 
-		while(generatedPoints.Contains(index))
+		int point = Random.Range(0, 4); 
+		while(generatedPoints.Contains(point))
 			
 		{
-			index = UnityEngine.Random.Range(0, 4); 
+			point = Random.Range(0, 4); 
 		}
-		generatedPoints.Add(index);
-		return index;
+		generatedPoints.Add(point);
+		return point;
 	}
 }
